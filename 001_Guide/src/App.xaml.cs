@@ -82,7 +82,7 @@ namespace Guide
             // shows until that flag is stored.
             if (!Preferences.Get("WALKTHROUGH_SEEN", false))
             {
-                MainPage = new WalkthroughRootPage();
+                MainPage = new WalkthroughPage();
             }
             else
             {
@@ -209,7 +209,7 @@ namespace Guide
 
             MessagingService.Current.Subscribe("navigate_walkthrough", async m =>
             {
-                await PushPage(new MyNavigationPage(new WalkthroughRootPage()));
+                await PushPage(new MyNavigationPage(new WalkthroughPage()));
             });
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Guide.Models;
-using Guide.Services;
 using Guide.ViewModels;
 using FormsToolkit;
 using Xamarin.Forms;

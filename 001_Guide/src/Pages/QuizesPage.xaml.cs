@@ -86,9 +86,9 @@ namespace Guide.Pages
             {
                 MessagingService.Current.SendMessage("message", new MessagingServiceAlert
                 {
-                    Title = Resources.TrackNotVisitedTitle,
-                    Message = Resources.TrackNotVisitedDescription,
-                    Cancel = Resources.OkLabel
+                    Title = Resx.Resources.TrackNotVisitedTitle,
+                    Message = Resx.Resources.TrackNotVisitedDescription,
+                    Cancel = Resx.Resources.OkLabel
                 });
             }
             else
@@ -107,18 +107,18 @@ namespace Guide.Pages
         {
             MessagingService.Current.SendMessage("question", new MessagingServiceQuestion
             {
-                Question = Resources.QuizShareTitle,
-                Negative = Resources.CancelLabel,
-                Positive = Resources.ShareLabel,
+                Question = Resx.Resources.QuizShareTitle,
+                Negative = Resx.Resources.CancelLabel,
+                Positive = Resx.Resources.ShareLabel,
                 OnCompleted = async (answer) =>
                 {
                     if (answer)
                     {
                         var request = new ShareTextRequest
                         {
-                            Subject = Resources.QuizShareTextTitle,
-                            Title = Resources.QuizShareTextTitle,
-                            Text = String.Format(Resources.QuizShareTextDescription, CurrentScorePercent(), CurrentScore()),
+                            Subject = Resx.Resources.QuizShareTextTitle,
+                            Title = Resx.Resources.QuizShareTextTitle,
+                            Text = String.Format(Resx.Resources.QuizShareTextDescription, CurrentScorePercent(), CurrentScore()),
                             Uri = (Device.RuntimePlatform == Device.iOS) ?
                             "https://apps.apple.com/app/id0000000000" :
                             "https://play.google.com/store/apps/details?id=com.example.guide"

@@ -6,9 +6,11 @@ using FormsToolkit;
 using Guide.ViewModels;
 using Xamarin.Essentials;
 using Guide.Interfaces;
+using Xamarin.Forms.Xaml;
 
 namespace Guide.Pages
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsPage : ContentPage
     {
         private SettingsViewModel vm;

@@ -26,9 +26,9 @@ namespace Guide.Pages
             // before Unity is shown or any scene data is built.
             if (!DependencyService.Get<IAugmentedReality>().CheckSupport()) {
                 MessagingService.Current.SendMessage("message", new MessagingServiceAlert {
-                        Title = Resources.AugmentedRealityNotSupportedAlertTitle,
-                        Message = Resources.AugmentedRealityNotSupportedAlertDescription,
-                        Cancel = Resources.OkLabel
+                        Title = Resx.Resources.AugmentedRealityNotSupportedAlertTitle,
+                        Message = Resx.Resources.AugmentedRealityNotSupportedAlertDescription,
+                        Cancel = Resx.Resources.OkLabel
                 });
 
                 return;
@@ -50,7 +50,7 @@ namespace Guide.Pages
                 OverlayImage = overlayPath,
                 BeforeAfter = "|",
                 FilePath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments),
-                Locale = Resources.Culture.TwoLetterISOLanguageName,
+                Locale = Resx.Resources.Culture.TwoLetterISOLanguageName,
             };
 
             // The scene data is built only after ShowUnity has been called, so the tracking setup

@@ -34,7 +34,7 @@ namespace Guide.ViewModels
 			set { SetProperty(ref isDownloading, value);}
 		}
 
-		private string serverURL = "https://downloads.example/files/";
+		private string serverURL = Environment.GetEnvironmentVariable("GUIDE_CONTENT_URL") ?? "https://downloads.example/files/";
 
 		HttpClient _client;
 		string downloadFilePath;
@@ -95,9 +95,9 @@ namespace Guide.ViewModels
 				var canSendProgress = total != -1L;
 
 
-				// OpenOrCreate does not truncate, so a shorter download than the existing file
-				// leaves old trailing bytes.
-				using (var fileStream = new FileStream(downloadFilePath, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None, 4096))
+				// Create truncates, so a shorter download than the existing file leaves no old
+				// trailing bytes.
+				using (var fileStream = new FileStream(downloadFilePath, FileMode.Create, FileAccess.Write, FileShare.None, 4096))
 				using (var stream = await response.Content.ReadAsStreamAsync())
 				{
 

@@ -1,5 +1,6 @@
 using System;
 using Realms;
+using Guide.Helpers;
 using Xamarin.Forms;
 
 namespace Guide.Pages.Walkthrough
@@ -21,6 +22,11 @@ namespace Guide.Pages.Walkthrough
             var navPage = new NavigationPage(root);
             // Replacing MainPage drops this page from the stack, so Back cannot return here.
             Application.Current.MainPage = navPage;
+        }
+
+        async void NextButton_Clicked(object sender, EventArgs e)
+        {
+            await MyNavigation.PushModalAsync(Navigation, new WalkthroughLocationPage(), true);
         }
     }
 }
