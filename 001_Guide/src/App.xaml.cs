@@ -108,8 +108,9 @@ namespace Guide
 
             // Cleared before unsubscribing so the next OnResume registers everything again.
             isInitialized = false;
-            // navigate_data and navigate_download stay subscribed, so their handlers are added
-            // again on every resume.
+            // Every subscription is dropped, so the next resume adds each handler once.
+            MessagingService.Current.Unsubscribe("navigate_data");
+            MessagingService.Current.Unsubscribe("navigate_download");
             MessagingService.Current.Unsubscribe("navigate_walkthrough");
             MessagingService.Current.Unsubscribe<MessagingServiceChoice>("choice");
             MessagingService.Current.Unsubscribe<MessagingServiceQuestion>("question");

@@ -9,8 +9,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Guide.Controls;
+using Guide.Helpers;
 using Guide.Interfaces;
 using Unity;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.PinchZoomImage;
@@ -29,6 +31,8 @@ namespace Guide.Phone
         readonly TextWriter screenOut;
         List<Page> shown = new List<Page>();
         List<(Kind kind, string text, Action tap)> targets = new List<(Kind, string, Action)>();
+        List<PinchZoom> pinchables = new List<PinchZoom>();
+        List<Slider> sliders = new List<Slider>();
         Page mainPage;
 
         public MainLoop Loop { get; } = new MainLoop();
@@ -93,7 +97,7 @@ namespace Guide.Phone
                     if (target == null)
                         answer = $"nothing to tap matches '{arg}'";
                     else
-                        target.Value.tap();
+                        Run(target.Value.tap);
                     break;
                 case "back":
                     answer = Back();
@@ -102,8 +106,14 @@ namespace Guide.Phone
                     var position = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
                     Environment.SetEnvironmentVariable("GUIDE_LOCATION", string.Format(CultureInfo.InvariantCulture, "{0},{1}", position[0], position[1]));
                     break;
+                case "slide":
+                    if (sliders.Count == 0)
+                        answer = "no slider here";
+                    else
+                        sliders[0].Value = double.Parse(arg, CultureInfo.InvariantCulture);
+                    break;
                 case "pinch":
-                    var zoom = Descendants(ShownChain().Last()).OfType<PinchZoom>().FirstOrDefault();
+                    var zoom = pinchables.FirstOrDefault();
                     if (zoom == null)
                         answer = "nothing to pinch here";
                     else
@@ -116,11 +126,24 @@ namespace Guide.Phone
                     App.SendResume();
                     break;
                 default:
-                    answer = $"unknown command '{line}' (tap TEXT, back, location LAT LON, pinch FACTOR, sleep, resume, quit)";
+                    answer = $"unknown command '{line}' (tap TEXT, back, location LAT LON, slide VALUE, pinch FACTOR, sleep, resume, quit)";
                     break;
             }
             Loop.Settle();
             return answer;
+        }
+
+        /// <summary>An exception in the app's handler is logged, as the loop logs its own.</summary>
+        static void Run(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine($"[app error] {e}");
+            }
         }
 
         (Kind kind, string text, Action tap)? Find(string text)
@@ -220,9 +243,16 @@ namespace Guide.Phone
         {
             var sb = new StringBuilder();
             targets = new List<(Kind, string, Action)>();
+            pinchables = new List<PinchZoom>();
+            sliders = new List<Slider>();
             if (Unity.IsRunning())
             {
                 sb.AppendLine("== Unity view (back closes it) ==");
+                // What Unity's scene offers and what the Android activity does on its callbacks.
+                Add(sb, Kind.Button, "Capture", "[Capture]", Unity.Capture);
+                Add(sb, Kind.Button, "Tracked", "[Tracked]", ARUtils.MarkHotspotTracked);
+                Add(sb, Kind.Button, "Send captures", "[Send captures]", () => Email.ComposeAsync(ARUtils.ComposeCaptureEmail(Constants.GetCapturePath())));
+                Add(sb, Kind.Button, "Don't ask again", "[Don't ask again]", () => Preferences.Set(Constants.HideARTrackingFailureNotice, true));
                 return sb.ToString();
             }
             var chain = ShownChain();
@@ -292,10 +322,17 @@ namespace Guide.Phone
                     return;
                 case Image image:
                     var name = FileName(image.Source);
-                    Add(sb, Kind.Picture, name, image.Scale > 1 ? $"<picture {name}> zoomed x{image.Scale:0.##}" : $"<picture {name}>", () => Tap(image));
+                    if (name == "")
+                        return;
+                    var look = (image.Scale > 1 ? FormattableString.Invariant($" zoomed x{image.Scale:0.##}") : "") + (image.Opacity < 1 ? FormattableString.Invariant($" opacity {image.Opacity:0.##}") : "");
+                    Add(sb, Kind.Picture, name, $"<picture {name}>{look}", () => Tap(image));
+                    return;
+                case Slider slider:
+                    sliders.Add(slider);
+                    sb.AppendLine(FormattableString.Invariant($"slider: {slider.Value:0.##} ({slider.Minimum} to {slider.Maximum})"));
                     return;
                 case ProgressBar bar:
-                    sb.AppendLine($"progress: {bar.Progress:P0}");
+                    sb.AppendLine(FormattableString.Invariant($"progress: {bar.Progress * 100:0}%"));
                     return;
                 case CheckBox box:
                     Add(sb, Kind.Checkbox, "checkbox", $"[{(box.IsChecked ? "x" : " ")}] checkbox", () => box.IsChecked = !box.IsChecked);
@@ -329,6 +366,9 @@ namespace Guide.Phone
                 case CustomMap map:
                     DrawMap(map, sb);
                     return;
+                case PinchZoom zoom:
+                    pinchables.Add(zoom);
+                    break;
             }
             foreach (var child in ((IElementController)element).LogicalChildren)
                 Walk(child, sb);

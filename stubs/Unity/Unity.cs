@@ -9,6 +9,7 @@ namespace Unity
     public class UnityUtils : IUnityUtils
     {
         bool running;
+        string capturePath;
 
         public void InitUnity() => running = false;
 
@@ -34,8 +35,20 @@ namespace Unity
 
         public void SetupSimpleTracking(ARSceneData sceneData) => Print("card", sceneData);
 
-        static void Print(string scene, ARSceneData data)
+        /// <summary>
+        /// The camera's capture button: saves a (blank) photo into the scene's capture folder.
+        /// </summary>
+        public void Capture()
         {
+            System.IO.Directory.CreateDirectory(capturePath);
+            var file = System.IO.Path.Combine(capturePath, $"capture_{DateTime.Now:yyyyMMdd_HHmmss_fff}.jpg");
+            System.IO.File.WriteAllBytes(file, Convert.FromBase64String("/9j/4AAQSkZJRgABAQEASABIAAD/2wBDAP//////////////////////////////////////////////////////////////////////////////////////wgALCAABAAEBAREA/8QAFBABAAAAAAAAAAAAAAAAAAAAAP/aAAgBAQABPxA="));
+            Console.WriteLine($"[unity] captured {file}");
+        }
+
+        void Print(string scene, ARSceneData data)
+        {
+            capturePath = data.FilePath;
             Console.WriteLine($"[unity] {scene} scene: location '{data.LocationData}'\n  reference: {data.ReferenceImages}\n  preview: {data.PreviewImage}\n  overlay: {data.OverlayImage}\n  before/after: {data.BeforeAfter}\n  captures: {data.FilePath}\n  locale: {data.Locale}");
         }
     }

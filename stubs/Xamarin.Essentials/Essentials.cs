@@ -148,7 +148,7 @@ namespace Xamarin.Essentials
     {
         public static Task ComposeAsync(EmailMessage message)
         {
-            Console.WriteLine($"[mail composer] to: {string.Join(", ", message.To)}\n  subject: {message.Subject}\n  body ({message.BodyFormat}): {message.Body}");
+            Console.WriteLine($"[mail composer] to: {string.Join(", ", message.To)}\n  subject: {message.Subject}\n  body ({message.BodyFormat}): {message.Body?.Replace("\n", "\n    ")}");
             foreach (var attachment in message.Attachments)
             {
                 Console.WriteLine($"  attachment: {attachment.FullPath}");

@@ -122,12 +122,10 @@ namespace Guide.Pages
                         HorizontalOptions = LayoutOptions.EndAndExpand
                     };
 
-                    // Backslashes are removed and CR/LF are written as the entities for carriage
-                    // return and line feed before the text is set.
+                    // Backslashes are removed; CR and LF stay, so the text keeps its line breaks.
                     Label labelDescription = new Label
                     {
-                        FormattedText = text.Replace("\\", "").Replace("\r", "&#13;")
-                                   .Replace("\n", "&#10;")
+                        FormattedText = text.Replace("\\", "")
                     };
                     stackCategoryDescription.Children.Add(labelDescription);
 
