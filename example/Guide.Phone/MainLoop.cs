@@ -10,42 +10,56 @@ namespace Guide.Phone
     /// </summary>
     public class MainLoop : SynchronizationContext
     {
-        readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        readonly BlockingCollection<(Action action, bool tick)> queue = new BlockingCollection<(Action, bool)>();
+
+        public MainLoop()
+        {
+            // The loop may block a pool thread (a test's); timers and I/O must not wait for it.
+            ThreadPool.SetMinThreads(16, 16);
+        }
 
         public int ThreadId { get; private set; }
 
         /// <summary>Run after every item, as a platform checks its views after each message.</summary>
         public Action AfterEach;
 
+        /// <summary>Makes the calling thread the main thread, which it stays while it runs the app.</summary>
         public void Attach()
         {
             ThreadId = Environment.CurrentManagedThreadId;
             SetSynchronizationContext(this);
         }
 
-        public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
+        public override void Post(SendOrPostCallback d, object state) => queue.Add((() => d(state), false));
 
         public override void Send(SendOrPostCallback d, object state) => d(state);
 
-        public void Post(Action action) => queue.Add(action);
+        public void Post(Action action) => queue.Add((action, false));
+
+        /// <summary>A repeating timer's call, which alone does not keep the app from settling.</summary>
+        public void PostTick(Action action) => queue.Add((action, true));
 
         /// <summary>
-        /// Runs what is queued until nothing has come for quietMs: the app has settled.
+        /// Runs what is queued, for at least atLeastMs, until nothing but timer ticks has come for
+        /// 500 ms: the app has settled.
         /// </summary>
-        public void Settle(int quietMs = 300)
+        public void Settle(int atLeastMs = 0)
         {
+            var until = DateTime.UtcNow.AddMilliseconds(Math.Max(atLeastMs, 500));
             AfterEach?.Invoke();
-            while (queue.TryTake(out var action, quietMs))
+            while (queue.TryTake(out var item, Math.Max(0, (int)(until - DateTime.UtcNow).TotalMilliseconds)))
             {
                 try
                 {
-                    action();
+                    item.action();
                 }
                 catch (Exception e)
                 {
                     Console.Error.WriteLine($"[app error] {e}");
                 }
                 AfterEach?.Invoke();
+                if (!item.tick)
+                    until = DateTime.UtcNow.AddMilliseconds(Math.Max(500, (until - DateTime.UtcNow).TotalMilliseconds));
             }
         }
     }

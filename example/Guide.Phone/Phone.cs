@@ -51,7 +51,6 @@ namespace Guide.Phone
             screenOut = Console.Out;
             Console.SetOut(new PhoneWriter(this));
             CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = DeviceCulture;
-            Loop.Attach();
             Loop.AfterEach = Update;
             Device.PlatformServices = new PlatformServices(Loop);
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
@@ -66,6 +65,7 @@ namespace Guide.Phone
         /// <summary>Starts the app as Android's platform does: App, OnStart, the main page shown.</summary>
         public void Start()
         {
+            Loop.Attach();
             App = new App();
             Application.Current = App;
             App.SendStart();
@@ -89,6 +89,7 @@ namespace Guide.Phone
             var parts = line.Trim().Split(' ', 2);
             var arg = parts.Length > 1 ? parts[1].Trim() : "";
             string answer = null;
+            Loop.Attach();
             Screen();
             switch (parts[0])
             {
@@ -129,7 +130,8 @@ namespace Guide.Phone
                     answer = $"unknown command '{line}' (tap TEXT, back, location LAT LON, slide VALUE, pinch FACTOR, sleep, resume, quit)";
                     break;
             }
-            Loop.Settle();
+            // A GPS fix reaches the app with its next location update.
+            Loop.Settle(parts[0] == "location" ? 600 : 0);
             return answer;
         }
 

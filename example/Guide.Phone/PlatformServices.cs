@@ -30,7 +30,7 @@ namespace Guide.Phone
 
         public void BeginInvokeOnMainThread(Action action) => loop.Post(action);
 
-        public Ticker CreateTicker() => new LoopTicker(loop);
+        public Ticker CreateTicker() => new LoopTicker();
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
@@ -55,7 +55,7 @@ namespace Guide.Phone
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
             Timer timer = null;
-            timer = new Timer(_ => loop.Post(() =>
+            timer = new Timer(_ => loop.PostTick(() =>
             {
                 if (callback())
                 {
@@ -76,21 +76,16 @@ namespace Guide.Phone
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(100, 40));
 
         /// <summary>
-        /// Animation frames every 16 ms on the main loop, so animations run to their end.
+        /// Animation frames every 16 ms on the main loop, so animations run to their end. Forms
+        /// keeps one ticker for the process, so it posts to whichever phone runs now.
         /// </summary>
         class LoopTicker : Ticker
         {
-            readonly MainLoop loop;
             Timer timer;
-
-            public LoopTicker(MainLoop loop)
-            {
-                this.loop = loop;
-            }
 
             protected override void EnableTimer()
             {
-                timer = new Timer(_ => loop.Post(() => SendSignals()), null, 0, 16);
+                timer = new Timer(_ => Device.BeginInvokeOnMainThread(() => SendSignals()), null, 0, 16);
             }
 
             protected override void DisableTimer()
