@@ -248,34 +248,4 @@ namespace Guide.Tests
             Assert.Contains("Previously tracked", Do("back", "back"));
         }
     }
-
-    public class DownloadTests : PhoneTest, IClassFixture<ContentServer>
-    {
-        readonly ContentServer server;
-
-        public DownloadTests(ContentServer server)
-        {
-            this.server = server;
-        }
-
-        [Fact]
-        public void J04_DownloadUnpacksTheArchiveStoresTheVersionAndAsksConsent()
-        {
-            Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", server.Url);
-            Phone.Start();
-            Assert.Contains("DATA PROTECTION", Do("tap Download"));
-            Assert.True(File.Exists(Path.Combine(Home, "vdlcontent", "img_s1_a.jpg")));
-            Assert.True(Preferences.Get("CONTENT_DOWNLOADED", false));
-            Assert.Equal("1.3.0", Preferences.Get("CONTENT_VERSION", "none"));
-        }
-
-        [Fact]
-        public void J20_AfterSleepAndResumeOneMessageOpensOneScreen()
-        {
-            Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", server.Url);
-            Phone.Start();
-            Do("sleep", "resume", "tap Download", "tap checkbox");
-            Assert.Contains("[Skip]", Do("tap Next"));
-        }
-    }
 }

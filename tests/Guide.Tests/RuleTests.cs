@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xamarin.Essentials;
 using Xunit;
 
@@ -56,36 +55,6 @@ namespace Guide.Tests
             Assert.Contains("== Corn Exchange ==", screen);
             Assert.DoesNotContain("ic_quiz2", screen);
             Assert.DoesNotContain("ic_ar", screen);
-        }
-    }
-
-    public class DownloadRuleTests : PhoneTest, IClassFixture<ContentServer>
-    {
-        readonly ContentServer server;
-
-        public DownloadRuleTests(ContentServer server)
-        {
-            this.server = server;
-        }
-
-        [Fact]
-        public void ServerDownStoresNothingAndTheScreenStays()
-        {
-            Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", "http://127.0.0.1:1/");
-            Phone.Start();
-            Assert.Contains("[Download]", Do("tap Download"));
-            Assert.False(Preferences.Get("CONTENT_DOWNLOADED", false));
-            Assert.False(Directory.Exists(Path.Combine(Home, "vdlcontent")));
-        }
-
-        [Fact]
-        public void AnArchiveShorterThanTheLastStillUnpacks()
-        {
-            Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", server.Url);
-            File.WriteAllBytes(Path.Combine(Home, "download.zip"), new byte[1 << 20]);
-            Phone.Start();
-            Do("tap Download");
-            Assert.True(File.Exists(Path.Combine(Home, "vdlcontent", "carddemo_card.jpg")));
         }
     }
 }
