@@ -39,6 +39,19 @@ namespace Guide.Phone
         /// <summary>A repeating timer's call, which alone does not keep the app from settling.</summary>
         public void PostTick(Action action) => queue.Add((action, true));
 
+        /// <summary>An exception in the app's code is logged, as a phone's log would take it.</summary>
+        public static void Run(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine($"[app error] {e}");
+            }
+        }
+
         /// <summary>
         /// Runs what is queued, for at least atLeastMs, until nothing but timer ticks has come for
         /// 500 ms: the app has settled.
@@ -49,14 +62,7 @@ namespace Guide.Phone
             AfterEach?.Invoke();
             while (queue.TryTake(out var item, Math.Max(0, (int)(until - DateTime.UtcNow).TotalMilliseconds)))
             {
-                try
-                {
-                    item.action();
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine($"[app error] {e}");
-                }
+                Run(item.action);
                 AfterEach?.Invoke();
                 if (!item.tick)
                     until = DateTime.UtcNow.AddMilliseconds(Math.Max(500, (until - DateTime.UtcNow).TotalMilliseconds));

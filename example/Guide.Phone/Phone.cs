@@ -67,7 +67,6 @@ namespace Guide.Phone
         {
             Loop.Attach();
             App = new App();
-            Application.Current = App;
             App.SendStart();
             Loop.Settle();
         }
@@ -98,7 +97,7 @@ namespace Guide.Phone
                     if (target == null)
                         answer = $"nothing to tap matches '{arg}'";
                     else
-                        Run(target.Value.tap);
+                        MainLoop.Run(target.Value.tap);
                     break;
                 case "back":
                     answer = Back();
@@ -133,19 +132,6 @@ namespace Guide.Phone
             // A GPS fix reaches the app with its next location update.
             Loop.Settle(parts[0] == "location" ? 600 : 0);
             return answer;
-        }
-
-        /// <summary>An exception in the app's handler is logged, as the loop logs its own.</summary>
-        static void Run(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception e)
-            {
-                Console.Error.WriteLine($"[app error] {e}");
-            }
         }
 
         (Kind kind, string text, Action tap)? Find(string text)
