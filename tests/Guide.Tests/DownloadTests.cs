@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using Xamarin.Essentials;
 using Xunit;
 
@@ -36,9 +37,12 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void ServerDownStoresNothingAndTheScreenStays()
+        public void ServerDownStoresNothingAndTheScreenStaysEvenWithAnOldArchive()
         {
             Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", "http://127.0.0.1:1/");
+            var old = Directory.CreateDirectory(Path.Combine(Home, "old")).FullName;
+            File.WriteAllText(Path.Combine(old, "img_s1_a.jpg"), "");
+            ZipFile.CreateFromDirectory(old, Path.Combine(Home, "download.zip"));
             Phone.Start();
             Assert.Contains("[Download]", Do("tap Download"));
             Assert.False(Preferences.Get("CONTENT_DOWNLOADED", false));

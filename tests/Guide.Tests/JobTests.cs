@@ -85,16 +85,26 @@ namespace Guide.Tests
         [Fact]
         public void J08_MapShowsSightsPinsRegionAndTheCircleFollowingTheUser()
         {
-            Environment.SetEnvironmentVariable("GUIDE_LOCATION", "49.6129592,6.1296808");
             Ready();
             var screen = Do("tap Sights");
             Assert.Contains("map: 49.6120592, 6.1296808, radius 250 m", screen);
-            Assert.Contains("you: circle at 49.6129592, 6.1296808, radius 80 m", screen);
+            Assert.Contains("you: circle at 49.6120592, 6.1296808, radius 80 m", screen);
             Assert.Contains("pin 3: Grand Department Store at 49.6120592, 6.1321808", screen);
             Assert.Contains("- 1 | Old Market Hall | ic_basmall_filled | ic_arsmall_filled\n- 2 | Drapers' House | ic_basmall_filled | ic_arsmall\n- 3 | Grand Department Store | ic_basmall | ic_arsmall_filled\n- 4 | Corn Exchange | ic_basmall | ic_arsmall\n", screen);
             Assert.Contains("you: circle at 49.6111592, 6.1296808", Do("location 49.6111592 6.1296808"));
             Do("tap Tour");
             Assert.Equal(250d, Preferences.Get("MAP_ZOOM", 0d));
+
+            // Hidden, the map asks for no location; shown again, the circle starts where the
+            // user is and follows.
+            var log = new StringWriter();
+            var error = Console.Error;
+            Console.SetError(log);
+            Do("location 49.6129592 6.1296808");
+            Console.SetError(error);
+            Assert.DoesNotContain("Latitude", log.ToString());
+            Assert.Contains("you: circle at 49.6129592, 6.1296808", Do("tap Sights"));
+            Assert.Contains("you: circle at 49.6135892, 6.1296808", Do("location 49.6135892 6.1296808"));
         }
 
         [Fact]
@@ -194,6 +204,9 @@ namespace Guide.Tests
             Assert.Contains("Share your score?", Do("tap ic_share"));
             Do("tap Share");
             Assert.Contains(Phone.SystemLines, l => l.StartsWith("[share sheet]") && l.Contains("25 %") && l.Contains("(1 / 4)"));
+            var realm = Realms.Realm.GetInstance();
+            realm.Write(() => realm.RemoveAll());
+            Assert.Contains("toolbar: [0 / 0]", Do("tap Settings", "tap Quiz"));
         }
 
         [Fact]

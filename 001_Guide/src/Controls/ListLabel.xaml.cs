@@ -86,18 +86,20 @@ namespace Guide.Controls
         {
             add
             {
-                // Adding a handler also adds one TapGestureRecognizer. Two handlers means two
-                // recognizers, and each one invokes every handler, so one tap runs each handler
-                // twice.
+                // The first handler adds the one TapGestureRecognizer, which invokes every
+                // handler, so one tap runs each handler once.
                 lock (this)
                 {
                     this.click += value;
-                    var tap = new TapGestureRecognizer();
-                    tap.Tapped += (s, e) =>
+                    if (this.GestureRecognizers.Count == 0)
                     {
-                        this.click?.Invoke(s, e);
-                    };
-                    this.GestureRecognizers.Add(tap);
+                        var tap = new TapGestureRecognizer();
+                        tap.Tapped += (s, e) =>
+                        {
+                            this.click?.Invoke(s, e);
+                        };
+                        this.GestureRecognizers.Add(tap);
+                    }
                 }
             }
             remove
@@ -105,9 +107,9 @@ namespace Guide.Controls
                 lock (this)
                 {
                     this.click -= value;
-                    // Removing any single handler clears all recognizers. The remaining handlers
-                    // then stop receiving taps until another handler is added.
-                    this.GestureRecognizers.Clear();
+                    // The recognizer goes with the last handler.
+                    if (this.click == null)
+                        this.GestureRecognizers.Clear();
                 }
             }
         }

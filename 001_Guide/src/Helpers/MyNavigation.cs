@@ -17,9 +17,15 @@ namespace Guide.Helpers
             if (navigating)
                 return;
             navigating = true;
-            await navigation.PushAsync(page, animate);
-            // Not reset if the push throws, which would block every later push.
-            navigating = false;
+            try
+            {
+                await navigation.PushAsync(page, animate);
+            }
+            finally
+            {
+                // Reset also when the push throws, so later pushes are not blocked.
+                navigating = false;
+            }
         }
 
         public static async Task PushModalAsync(INavigation navigation, Page page, bool animate = true)
@@ -28,8 +34,14 @@ namespace Guide.Helpers
                 return;
 
             navigating = true;
-            await navigation.PushModalAsync(page, animate);
-            navigating = false;
+            try
+            {
+                await navigation.PushModalAsync(page, animate);
+            }
+            finally
+            {
+                navigating = false;
+            }
         }
     }
 }

@@ -106,7 +106,7 @@ return ImageExtension.ToPlatform($"Images/{PreviewImage}", "Images", "img");
         public string BeforeAfterImagesOldOriginal
         {
             // Index 1 is the old picture and index 0 the new one, so this getter needs at least
-            // two entries even though IsBeforeAfter only checks for one.
+            // two entries, as IsBeforeAfter checks.
             get
             { 
 return ImageExtension.ToPlatform($"BeforeAfterImages/{BeforeAfterImages[1]}", "BeforeAfterImages", "beforeafterimg");
@@ -151,7 +151,7 @@ return ImageExtension.ToPlatform($"BeforeAfterImages/{BeforeAfterImages[0]}", "B
         {
             get
             {
-                return (BeforeAfterImages != null && (BeforeAfterImages?.Count > 0));
+                return (BeforeAfterImages != null && (BeforeAfterImages?.Count > 1));
             }
         }
 

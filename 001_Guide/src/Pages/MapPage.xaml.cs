@@ -25,6 +25,7 @@ namespace Guide.Pages
         private CustomMap Map;
         private Position CurrentPosition;
         private CancellationTokenSource cts = null;
+        private CancellationTokenSource timerCts = null;
         private double GeofenceInterval = 0.5;
         private bool UpdatingLocation = false;
 
@@ -37,21 +38,25 @@ namespace Guide.Pages
         {
             InitializeComponent();
             BindingContext = vm = new HotspotsViewModel();
-            // The timer returns true, so it keeps firing for the life of the app, also while the
-            // page is hidden; each tick starts a location request of at most GeofenceInterval (0.5
-            // s).
-            Device.StartTimer(TimeSpan.FromSeconds(GeofenceInterval), () =>
-            {
-                // Handle the timer for this time.
-                UpdateUserLocation();
-
-                return true;
-            });
         }
 
         protected async override void OnAppearing()
         {
             base.OnAppearing();
+
+            // The timer fires while the page is shown and stops once OnDisappearing cancels it;
+            // each tick starts a location request of at most GeofenceInterval (0.5 s).
+            var timer = timerCts = new CancellationTokenSource();
+            Device.StartTimer(TimeSpan.FromSeconds(GeofenceInterval), () =>
+            {
+                if (timer.IsCancellationRequested)
+                    return false;
+
+                // Handle the timer for this time.
+                UpdateUserLocation();
+
+                return true;
+            });
 
             // get the new hotspots
             await vm.LoadHotspots(0);
@@ -106,6 +111,9 @@ namespace Guide.Pages
                 // ask to cancel
                 cts.Cancel();
             }            
+
+            // stop the location timer until the page appears again
+            timerCts?.Cancel();
 
             base.OnDisappearing();
         }
@@ -173,7 +181,7 @@ namespace Guide.Pages
 
                 Geofence = new Circle
                 {
-                    Center = new Position(loc.Latitude, loc.Longitude),
+                    Center = CurrentPosition,
                     Radius = Distance.FromMeters(Map.InteractionRadius),
                     StrokeColor = Color.FromHex("#283d5500"),
                     StrokeWidth = 4,
@@ -186,6 +194,7 @@ namespace Guide.Pages
             catch (Exception e)
             {
                 // nothing to do here, we're leaving the exception so we know if anything occured...
+                System.Console.WriteLine("ERROR: UNABLE TO SET THE USER LOCATION " + e.Message);
             }
         }
 
@@ -220,11 +229,11 @@ namespace Guide.Pages
                         // transform this into a position
                         Position p = new Position(location.Latitude, location.Longitude);
 
-                        // save the position
-                        CurrentPosition = p;
-
                         // update the location
                         Geofence.Center = p;
+
+                        // save the position once the geofence follows it
+                        CurrentPosition = p;
                     }
                 }
             }

@@ -57,8 +57,7 @@ namespace Guide.ViewModels
 		}
 
 		/// <summary>
-		/// Returns false only when a download is already running; a failed request still returns
-		/// true.
+		/// Returns false when a download is already running or the download failed.
 		/// </summary>
 		public async Task<bool> DownloadFiles()
 		{
@@ -135,6 +134,7 @@ namespace Guide.ViewModels
 			}
 			catch (Exception)
 			{
+				return false;
 			}
 			finally
 			{

@@ -65,8 +65,8 @@ namespace Guide.ViewModels
                     .OrderBy(arg => arg.Pin);
 
                 // With no children the list shows the selected hotspot alone; with nothing
-                // selected it holds a single null.
-                if(results.Count() == 0)
+                // selected it stays empty.
+                if(results.Count() == 0 && Hotspot != null)
                 {
                     // Hotspot has no children, just display itself
                     Hotspots.ReplaceRange(new List<Hotspot>{Hotspot});
@@ -76,13 +76,13 @@ namespace Guide.ViewModels
             }
             catch (Exception)
             {
+                return false;
             }
             finally
             {
                 IsBusy = false;
             }
-            // True is returned even when the query threw; false only means another load was
-            // running.
+            // False means another load was running or the query threw.
             return true;
         }
 
