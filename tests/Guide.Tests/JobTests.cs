@@ -204,8 +204,7 @@ namespace Guide.Tests
             Assert.Contains("Share your score?", Do("tap ic_share"));
             Do("tap Share");
             Assert.Contains(Phone.SystemLines, l => l.StartsWith("[share sheet]") && l.Contains("25 %") && l.Contains("(1 / 4)"));
-            var realm = Realms.Realm.GetInstance();
-            realm.Write(() => realm.RemoveAll());
+            Change(() => Realms.Realm.GetInstance().RemoveAll());
             Assert.Contains("toolbar: [0 / 0]", Do("tap Settings", "tap Quiz"));
         }
 

@@ -82,7 +82,7 @@ namespace Guide.ViewModels
             {
                 IsBusy = false;
             }
-            // False means another load was running or the query threw.
+            // True unless another load was running or the query threw.
             return true;
         }
 
