@@ -57,11 +57,11 @@ namespace Guide
             var systemCulture = ls.GetCurrentCultureInfo();
             // The stored USER_LOCALE wins over the device culture; UserLocale serves only as its
             // default. An invalid stored name is caught below and the device culture is kept.
-            if (!string.IsNullOrEmpty(Preferences.Get("USER_LOCALE", UserLocale)))
+            if (!string.IsNullOrEmpty(Preferences.Get(Constants.UserLocale, UserLocale)))
             {
                 try
                 {
-                    systemCulture = new CultureInfo(Preferences.Get("USER_LOCALE", UserLocale));
+                    systemCulture = new CultureInfo(Preferences.Get(Constants.UserLocale, UserLocale));
                 }
                 catch (CultureNotFoundException)
                 {
@@ -80,7 +80,7 @@ namespace Guide
 
             // WALKTHROUGH_SEEN picks the first page; it is only read here, so the walkthrough
             // shows until that flag is stored.
-            if (!Preferences.Get("WALKTHROUGH_SEEN", false))
+            if (!Preferences.Get(Constants.SettingWalkthroughSeen, false))
             {
                 MainPage = new WalkthroughPage();
             }
@@ -148,7 +148,7 @@ namespace Guide
                 {
                     MessagingService.Current.SendMessage("navigate_download");
                 }
-                else if(!Preferences.Get("DATA_PROTECTION_ACCEPTED", false))
+                else if(!Preferences.Get(Constants.DataProtectionAccepted, false))
                 {
                     MessagingService.Current.SendMessage("navigate_data");
                 }

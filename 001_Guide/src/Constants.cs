@@ -10,8 +10,7 @@ namespace Guide
 	{
 		public const string DatabaseName = "guide.db";
 		/// <summary>
-		/// Must match the folder name DownloadViewModel extracts into, which is spelled out there
-		/// separately.
+		/// The content folder under MyDocuments that DownloadViewModel extracts into.
 		/// </summary>
 		public const string FileDirectory = "vdlcontent";
 

@@ -23,7 +23,7 @@ namespace Guide.Extensions
                 image = image.Replace("/", "_");
             }
                 
-            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "vdlcontent", image);
+            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.FileDirectory, image);
             return path;
         }
     }

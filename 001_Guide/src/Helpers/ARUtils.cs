@@ -12,12 +12,12 @@ namespace Guide.Helpers
     public static class ARUtils
     {
         /// <summary>
-        /// True when no content was ever downloaded or the stored version differs from "1.3.0";
-        /// bump this string to force a fresh download.
+        /// True when no content was ever downloaded or the stored version differs from
+        /// ContentVersionCurrent; bump that constant to force a fresh download.
         /// </summary>
         public static bool ContentNeedsUpdating()
         {
-            return !Preferences.Get("CONTENT_DOWNLOADED", false) || Preferences.Get("CONTENT_VERSION", "none") != "1.3.0";
+            return !Preferences.Get(Constants.ContentDownloaded, false) || Preferences.Get(Constants.ContentVersion, "none") != Constants.ContentVersionCurrent;
         }
 
         /// <summary>
@@ -25,20 +25,20 @@ namespace Guide.Helpers
         /// </summary>
         public static void ClearARQueue()
         {
-            Preferences.Set("AR_REDIRECT", false);
-            Preferences.Set("AR_LASTSEEN", -1);
+            Preferences.Set(Constants.ARRedirect, false);
+            Preferences.Set(Constants.ARLastSeen, -1);
         }
 
         public static Tuple<bool, int> GetARQueue()
         {
-            var redirect = Preferences.Get("AR_REDIRECT", false);
-            var lastSeen = Preferences.Get("AR_LASTSEEN", -1);
+            var redirect = Preferences.Get(Constants.ARRedirect, false);
+            var lastSeen = Preferences.Get(Constants.ARLastSeen, -1);
             return Tuple.Create(redirect, lastSeen);
         }
 
         public static void MarkHotspotTracked()
         {
-            var LastSeen = Preferences.Get("AR_LASTSEEN", -1);
+            var LastSeen = Preferences.Get(Constants.ARLastSeen, -1);
             var realm = Realm.GetInstance();
             // First throws if no hotspot has the last-seen Id, including the cleared value -1.
             var hotspot = realm.All<Hotspot>().Where(h => h.Id == LastSeen).First();
@@ -53,7 +53,7 @@ namespace Guide.Helpers
         {
             var message = new EmailMessage
             {
-                Subject = string.Format(Resources.CaptureEmailSubject, Preferences.Get("AR_LASTSEEN", -1)),
+                Subject = string.Format(Resources.CaptureEmailSubject, Preferences.Get(Constants.ARLastSeen, -1)),
                 Body = string.Format(Resources.CaptureEmailBody,
                     AppInfo.VersionString,
                     AppInfo.BuildString,

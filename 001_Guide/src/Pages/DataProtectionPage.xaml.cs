@@ -19,7 +19,7 @@ namespace Guide.Pages
         {
             // The continue button is enabled only while the checkbox is ticked, so this flag is
             // set only after the user confirmed reading.
-            Preferences.Set("DATA_PROTECTION_ACCEPTED", true);
+            Preferences.Set(Constants.DataProtectionAccepted, true);
             // The page must be shown modally.
             await Navigation.PopModalAsync();
         }

@@ -19,7 +19,7 @@ namespace Guide.Pages
             BindingContext = vm = new DownloadViewModel();
             // Fills the size placeholder in the localized description with the download size in
             // MB, so the resource text must hold a {0} slot.
-            DownloadDescription.Text = String.Format(DownloadDescription.Text, "135");
+            DownloadDescription.Text = String.Format(DownloadDescription.Text, Constants.DownloadSizeInMB);
         }
 
         async void Button_Clicked(object sender, System.EventArgs e)
@@ -33,12 +33,12 @@ namespace Guide.Pages
             {
                 // Both preferences are written only after download and unzip succeed, so a failed
                 // step leaves the content marked as not downloaded.
-                Preferences.Set("CONTENT_DOWNLOADED", true);
-                Preferences.Set("CONTENT_VERSION", "1.3.0");
+                Preferences.Set(Constants.ContentDownloaded, true);
+                Preferences.Set(Constants.ContentVersion, Constants.ContentVersionCurrent);
                 await Navigation.PopModalAsync(true);
                 // The terms screen is requested after this page closes, only while the terms are
                 // unaccepted.
-                if (!Preferences.Get("DATA_PROTECTION_ACCEPTED", false))
+                if (!Preferences.Get(Constants.DataProtectionAccepted, false))
                     MessagingService.Current.SendMessage("navigate_data");
             }
         }

@@ -35,7 +35,7 @@ namespace Guide.Pages
         {
             base.OnAppearing();
             //show 3 times only
-            int scrollHintSeen = Preferences.Get("SCROLL_HINT_SEEN", 3);
+            int scrollHintSeen = Preferences.Get(Constants.ScrollHintSeen, 3);
             // The preference counts down from 3 on each showing that outlives the 5-second timer,
             // so the hint appears at most three times; leaving the page earlier does not use up a
             // showing.
@@ -50,7 +50,7 @@ namespace Guide.Pages
                     });
                     // Writes the count captured when the page appeared, so two showings that
                     // overlap both write the same value and together use up only one of the three.
-                    Preferences.Set("SCROLL_HINT_SEEN", scrollHintSeen - 1);
+                    Preferences.Set(Constants.ScrollHintSeen, scrollHintSeen - 1);
                     // Returning false makes the timer fire once instead of repeating every 5
                     // seconds.
                     return false;
@@ -190,7 +190,7 @@ namespace Guide.Pages
             await ScaleImage(sender as ContentView);
             AugmentedImage.Source = oldImg;
 
-            if (!Preferences.Get("AUGMENTED_HINT_SEEN", false))
+            if (!Preferences.Get(Constants.AugmentedRealityHintSeen, false))
             {
                 MessagingService.Current.SendMessage<MessagingServiceAlert>("message",
                     new MessagingServiceAlert
@@ -203,7 +203,7 @@ namespace Guide.Pages
                             // On a first use Unity opens only after the hint is dismissed, and the
                             // hint is marked seen after it opens.
                             OpenUnity();
-                            Preferences.Set("AUGMENTED_HINT_SEEN", true);
+                            Preferences.Set(Constants.AugmentedRealityHintSeen, true);
                         }
                     });
             }
@@ -216,8 +216,8 @@ namespace Guide.Pages
         private void OpenUnity()
         {
             // These preferences record that the user went into AR and for which hotspot.
-            Preferences.Set("AR_REDIRECT", true);
-            Preferences.Set("AR_LASTSEEN", vm.Hotspot.Id);
+            Preferences.Set(Constants.ARRedirect, true);
+            Preferences.Set(Constants.ARLastSeen, vm.Hotspot.Id);
             Interfaces.IUnityUtils unityUtils = DependencyService.Get<Interfaces.IUnityUtils>();
             unityUtils.ShowUnity();
 
@@ -232,8 +232,8 @@ namespace Guide.Pages
             }
 
             // Flags go to Unity as "true" or an empty string rather than as booleans.
-            string trackingFailureNotice = Preferences.Get("TRACKING_FAILURE_NOTICE", false) ? "true" : string.Empty;
-            string augmentedHintSeen = Preferences.Get("AUGMENTED_HINT_SEEN", false) ? "true" : string.Empty;
+            string trackingFailureNotice = Preferences.Get(Constants.HideARTrackingFailureNotice, false) ? "true" : string.Empty;
+            string augmentedHintSeen = Preferences.Get(Constants.AugmentedRealityHintSeen, false) ? "true" : string.Empty;
             // Only the first augmented image is used; a hotspot marked augmented needs at least
             // one entry, or this indexing throws.
             ARSceneData arSceneData = new ARSceneData()
@@ -264,7 +264,7 @@ namespace Guide.Pages
         private async void ImagePrint_Tapped(object sender, EventArgs e)
         {
             // The hint is only shown, not waited for; the mail composer opens right after it.
-            if (!Preferences.Get("FOTOTHEQUE_HINT_SEEN", false))
+            if (!Preferences.Get(Constants.FotothequeHintSeen, false))
             {
                 MessagingService.Current.SendMessage<MessagingServiceAlert>("message",
                     new MessagingServiceAlert
@@ -274,7 +274,7 @@ namespace Guide.Pages
                         Cancel = AppResources.OkLabel,
                         OnCompleted = () =>
                         {
-                            Preferences.Set("FOTOTHEQUE_HINT_SEEN", true);
+                            Preferences.Set(Constants.FotothequeHintSeen, true);
                         }
                     });
             }

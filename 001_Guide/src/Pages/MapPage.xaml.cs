@@ -97,9 +97,9 @@ namespace Guide.Pages
             try
             {
                 // before leaving, write the map location and zoom to the preferences
-                Preferences.Set("MAP_LOCATION_LAT", Map.VisibleRegion.Center.Latitude);
-                Preferences.Set("MAP_LOCATION_LON", Map.VisibleRegion.Center.Longitude);
-                Preferences.Set("MAP_ZOOM", Map.VisibleRegion.Radius.Meters);
+                Preferences.Set(Constants.MapLocationLat, Map.VisibleRegion.Center.Latitude);
+                Preferences.Set(Constants.MapLocationLon, Map.VisibleRegion.Center.Longitude);
+                Preferences.Set(Constants.MapZoom, Map.VisibleRegion.Radius.Meters);
             }
             catch (NullReferenceException e)
             {
@@ -154,9 +154,9 @@ namespace Guide.Pages
             };
 
             // get the map location from preferences
-            double maplat = Preferences.Get("MAP_LOCATION_LAT", 49.6120592);
-            double maplon = Preferences.Get("MAP_LOCATION_LON", 6.1296808);
-            double mapzoom = Preferences.Get("MAP_ZOOM", 250d);
+            double maplat = Preferences.Get(Constants.MapLocationLat, 49.6120592);
+            double maplon = Preferences.Get(Constants.MapLocationLon, 6.1296808);
+            double mapzoom = Preferences.Get(Constants.MapZoom, 250d);
 
             CurrentPosition = new Position(maplat, maplon);
             Map.MoveToRegion(MapSpan.FromCenterAndRadius((CurrentPosition), Distance.FromMeters(mapzoom)));

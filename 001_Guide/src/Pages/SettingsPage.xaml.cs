@@ -85,7 +85,7 @@ namespace Guide.Pages
             // Choosing the language already in effect does nothing, so the rebinding that checks
             // the saved radio button on load never opens the restart dialog. The stored preference
             // wins over App.UserLocale.
-            if (choice == Preferences.Get("USER_LOCALE", App.UserLocale))
+            if (choice == Preferences.Get(Constants.UserLocale, App.UserLocale))
                 return;
 
             ChangingLanguage = true;
@@ -119,7 +119,7 @@ namespace Guide.Pages
             locale.SetLocale(ci); // set the Thread for locale-aware methods
 
 
-            Preferences.Set("USER_LOCALE", choice);
+            Preferences.Set(Constants.UserLocale, choice);
 
             ChangingLanguage = false;
 

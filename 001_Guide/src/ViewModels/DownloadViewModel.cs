@@ -46,7 +46,7 @@ namespace Guide.ViewModels
             _client.DefaultRequestHeaders.AcceptEncoding.Add(new StringWithQualityHeaderValue("gzip"));
 			var fileName = "download.zip";
 			downloadFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), fileName);
-			downloadFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "vdlcontent");
+			downloadFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Constants.FileDirectory);
 			Console.WriteLine(downloadFolderPath);
 		}
 

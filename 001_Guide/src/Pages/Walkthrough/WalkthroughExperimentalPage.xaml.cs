@@ -14,7 +14,7 @@ namespace Guide.Pages.Walkthrough
         void Button_Clicked(object sender, EventArgs e)
         {
             // Same key as WalkthroughPage, so finishing either introduction skips both afterwards.
-            Xamarin.Essentials.Preferences.Set("WALKTHROUGH_SEEN", true);
+            Xamarin.Essentials.Preferences.Set(Constants.SettingWalkthroughSeen, true);
             var root = new RootPage();
             var navPage = new NavigationPage(root);
             // Swapping MainPage discards the walkthrough instead of pushing onto it.

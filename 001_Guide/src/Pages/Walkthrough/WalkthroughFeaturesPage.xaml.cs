@@ -19,7 +19,7 @@ namespace Guide.Pages.Walkthrough
         {
             // The flag is saved before navigating, so the introduction counts as seen even if the
             // push fails or the user leaves early.
-            Preferences.Set("WALKTHROUGH_SEEN", true);
+            Preferences.Set(Constants.SettingWalkthroughSeen, true);
             await MyNavigation.PushModalAsync(Navigation, new WalkthroughExperimentalPage(), true);
         }
     }

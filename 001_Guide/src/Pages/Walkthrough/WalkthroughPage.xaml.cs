@@ -17,7 +17,7 @@ namespace Guide.Pages.Walkthrough
         {
             // Key must match whatever check skips this intro at startup; the experimental page
             // writes the same key, so finishing either one marks it seen.
-            Xamarin.Essentials.Preferences.Set("WALKTHROUGH_SEEN", true);
+            Xamarin.Essentials.Preferences.Set(Constants.SettingWalkthroughSeen, true);
             var root = new RootPage();
             var navPage = new NavigationPage(root);
             // Replacing MainPage drops this page from the stack, so Back cannot return here.
