@@ -11,9 +11,9 @@ namespace Guide.Controls
     public class CustomMap:Map
     {
         /// <summary>
-        /// Registered under the name "EventName" rather than "CurrentPosition"; two-way by default.
+        /// Two-way by default.
         /// </summary>
-        public static readonly BindableProperty CurrentPositionProperty = BindableProperty.Create("EventName", typeof(GPSPos), typeof(CustomMap), null, BindingMode.TwoWay);
+        public static readonly BindableProperty CurrentPositionProperty = BindableProperty.Create(nameof(CurrentPosition), typeof(GPSPos), typeof(CustomMap), null, BindingMode.TwoWay);
 
         public GPSPos CurrentPosition
         {

@@ -22,7 +22,7 @@ namespace Guide.Controls
             propertyName: nameof(BorderWidth),
             returnType: typeof(double),
             declaringType: typeof(RoundedCorner),
-            defaultValue: (double)-1.0,
+            defaultValue: -1.0,
             defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(

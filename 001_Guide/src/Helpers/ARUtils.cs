@@ -38,10 +38,10 @@ namespace Guide.Helpers
 
         public static void MarkHotspotTracked()
         {
-            var LastSeen = Preferences.Get(Constants.ARLastSeen, -1);
+            var lastSeen = Preferences.Get(Constants.ARLastSeen, -1);
             var realm = Realm.GetInstance();
             // First throws if no hotspot has the last-seen Id, including the cleared value -1.
-            var hotspot = realm.All<Hotspot>().Where(h => h.Id == LastSeen).First();
+            var hotspot = realm.All<Hotspot>().Where(h => h.Id == lastSeen).First();
             // Realm properties may only be changed inside a write transaction.
             realm.Write(() =>
             {

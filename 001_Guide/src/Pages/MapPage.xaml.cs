@@ -83,10 +83,10 @@ namespace Guide.Pages
             }
         }
 
-        public void OpenHotspot(int LastSeen)
+        public void OpenHotspot(int lastSeen)
         {
             // find the hotspot
-            Hotspot FoundHotspot = vm.GetHotspot(LastSeen);
+            Hotspot FoundHotspot = vm.GetHotspot(lastSeen);
 
             // select the hotspot in the list, which opens it
             ListViewHotspots.SelectedItem = FoundHotspot;

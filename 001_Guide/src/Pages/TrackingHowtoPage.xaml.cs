@@ -40,8 +40,8 @@ namespace Guide.Pages
 
             // Both paths are mapped to the platform's form of the CardDemo folder, so the card
             // serves as the reference and the preview image.
-            var cardPath = $"CardDemo/{"card.jpg"}".ToPlatform("CardDemo", "carddemo");
-            var overlayPath = $"CardDemo/{"overlay.jpg"}".ToPlatform("CardDemo", "carddemo");
+            var cardPath = "CardDemo/card.jpg".ToPlatform("CardDemo", "carddemo");
+            var overlayPath = "CardDemo/overlay.jpg".ToPlatform("CardDemo", "carddemo");
 
             var data = new ARSceneData {
                 LocationData = "",
