@@ -17,7 +17,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J04_DownloadUnpacksTheArchiveStoresTheVersionAndAsksConsent()
+        public void DownloadUnpacksTheArchiveStoresTheVersionAndAsksConsent()
         {
             Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", server.Url);
             Phone.Start();
@@ -28,7 +28,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J20_AfterSleepAndResumeOneMessageOpensOneScreen()
+        public void AfterSleepAndResumeOneMessageOpensOneScreen()
         {
             Environment.SetEnvironmentVariable("GUIDE_CONTENT_URL", server.Url);
             Phone.Start();

@@ -10,7 +10,7 @@ namespace Guide.Tests
     public class JobTests : PhoneTest
     {
         [Fact]
-        public void J01_FirstLaunchShowsTheWalkthroughThenTheTabs()
+        public void FirstLaunchShowsTheWalkthroughThenTheTabs()
         {
             Ready(walkthroughSeen: false);
             Assert.Contains("[Skip]", Phone.Screen());
@@ -20,7 +20,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J02_WalkthroughStepsAskPermissionsAndEndInTheTabs()
+        public void WalkthroughStepsAskPermissionsAndEndInTheTabs()
         {
             Ready(walkthroughSeen: false);
             Assert.Contains("LOCATION", Do("tap Next"));
@@ -36,7 +36,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J03_ContentNotCurrentPromptsTheDownloadElseTheConsentOncePerRun()
+        public void ContentNotCurrentPromptsTheDownloadElseTheConsentOncePerRun()
         {
             Phone.Start();
             Assert.Contains("[Download]", Phone.Screen());
@@ -48,7 +48,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J05_ConsentStoredOnlyOnceTheBoxIsTicked()
+        public void ConsentStoredOnlyOnceTheBoxIsTicked()
         {
             Phone.Start();
             Preferences.Set("CONTENT_DOWNLOADED", true);
@@ -62,7 +62,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J06_TourTextOpensHowToAndLink()
+        public void TourTextOpensHowToAndLink()
         {
             Ready();
             Assert.Contains("For centuries merchants shaped the streets", Phone.Screen());
@@ -72,7 +72,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J07_CardDemoShowsUnityWithTheCardScene()
+        public void CardDemoShowsUnityWithTheCardScene()
         {
             Ready();
             Do("tap What is tracking", "tap Try it with the card");
@@ -83,7 +83,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J08_MapShowsSightsPinsRegionAndTheCircleFollowingTheUser()
+        public void MapShowsSightsPinsRegionAndTheCircleFollowingTheUser()
         {
             Ready();
             var screen = Do("tap Sights");
@@ -108,7 +108,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J09_ASightOpensOnlyWithin80Metres()
+        public void ASightOpensOnlyWithin80Metres()
         {
             Ready();
             Assert.Contains("-- alert: Too far away --", Do("tap Sights", "tap Old Market"));
@@ -119,7 +119,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J10_SightPageShowsItsPartsAndMarksItVisited()
+        public void SightPageShowsItsPartsAndMarksItVisited()
         {
             Ready();
             Change(() => Sight(1).TrackedSuccessfully = true);
@@ -133,7 +133,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J11_APictureOpensTheCarouselThereToZoomAndClose()
+        public void APictureOpensTheCarouselThereToZoomAndClose()
         {
             Ready();
             OpenSight1();
@@ -143,7 +143,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J12_BeforeAfterShowsBothPicturesAndTheSliderFades()
+        public void BeforeAfterShowsBothPicturesAndTheSliderFades()
         {
             Ready();
             OpenSight1();
@@ -154,7 +154,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J13_PhotothequeHintsOnceAndComposesTheMail()
+        public void PhotothequeHintsOnceAndComposesTheMail()
         {
             Ready();
             OpenSight1();
@@ -164,7 +164,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J14_ARHintsThenShowsUnityWithTheSightsScene()
+        public void ARHintsThenShowsUnityWithTheSightsScene()
         {
             Ready();
             OpenSight1();
@@ -178,7 +178,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J15_QuizRightAnswerMarksItDoneAndGoesBack()
+        public void QuizRightAnswerMarksItDoneAndGoesBack()
         {
             Ready();
             OpenSight1();
@@ -194,7 +194,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J16_QuizTabShowsProgressAndSharesTheScore()
+        public void QuizTabShowsProgressAndSharesTheScore()
         {
             Ready();
             Change(() => { Sight(1).Visited = Sight(1).QuizDone = true; Sight(2).Visited = true; });
@@ -209,7 +209,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J17_SettingsOpenTheWalkthroughMailAndBrowser()
+        public void SettingsOpenTheWalkthroughMailAndBrowser()
         {
             Ready();
             Assert.Contains("VERSION\n1.3.0 (build 1)", Do("tap Settings"));
@@ -222,7 +222,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J18_AnotherLanguageRebuildsTheAppInItAndIsKept()
+        public void AnotherLanguageRebuildsTheAppInItAndIsKept()
         {
             Ready();
             Assert.Contains("(o) English", Do("tap Settings"));
@@ -236,7 +236,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J19_ReturnFromAROpensTheMapTabAndClearsTheQueue()
+        public void ReturnFromAROpensTheMapTabAndClearsTheQueue()
         {
             Ready();
             Preferences.Set("AR_REDIRECT", true);
@@ -247,7 +247,7 @@ namespace Guide.Tests
         }
 
         [Fact]
-        public void J21_UnityCallbacksMarkTheSightTrackedAndMailTheCaptures()
+        public void UnityCallbacksMarkTheSightTrackedAndMailTheCaptures()
         {
             Ready();
             OpenSight1();
